@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class FruitSalad : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+		Child _parent = new Child ();
+		// Logs the parent message first, then the child one, because of base.fruit().
+		_parent.fruit ();
+
+}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
+
+
+public class Parent{
+
+	public virtual void fruit()
+
+	{
+	
+		Debug.Log ("I AM Parent FRUIT");
+	}
+}
+
+public class Child : Parent {
+
+	public override void fruit()
+	{
+		base.fruit ();
+		Debug.Log ("I AM Child FRUIT");
+	
+	}
+}
