@@ -88,7 +88,13 @@ namespace UnityEngine
 			copy.transform.localRotation = source.transform.localRotation;
 			foreach (Component c in source.components.ToList())
 				if (!(c is Transform))
-					map[c] = copy.AddComponentRaw(c.GetType());
+				{
+					var added = (Component)Activator.CreateInstance(c.GetType(), true);
+					added.gameObjectValue = copy;
+					copy.components.Add(added);
+					Host.Created(added);
+					map[c] = added;
+				}
 			foreach (Transform child in source.transform.children.ToList())
 				CloneTree(child.gameObject, copy.transform, map);
 			return copy;
@@ -729,6 +735,18 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
+
+		/// <summary>Makes a built object a prefab asset: out of the scene (no messages, not found, kept
+		/// across loads), only there to be copied by Instantiate.</summary>
+		public static GameObject Prefab(GameObject root)
+		{
+			foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+			{
+				objects.Remove(t.gameObject);
+				pendingAwake.RemoveAll(c => c.gameObject == t.gameObject);
+			}
+			return root;
+		}
 
 		internal static void BeginLoad() { loading++; }
 

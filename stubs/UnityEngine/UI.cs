@@ -193,9 +193,11 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
+	[System.Serializable]
 	public class UnityEvent
 	{
-		readonly List<UnityAction> listeners = new List<UnityAction>();
+		// Not private, so a copy made by Instantiate gets its own list (private base fields are not copied).
+		internal List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
@@ -272,6 +274,7 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
+		[System.Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
