@@ -350,15 +350,15 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Always returns the current ref_valid_POS; the loop body never runs because have_Path is
-	/// false on entry.
+	/// Clears have_Path, then loops until a sample near ref_origin has a complete path, and returns
+	/// ref_valid_POS.
 	/// </summary>
 	private Vector3 get_validPOS(Vector3 ref_origin, float range){
 		if (have_Path) {
 			have_Path = false;
 		}
 		Vector3 randomDirection = ref_origin + Random.insideUnitSphere * 1f;
-		while(have_Path){
+		while(!have_Path){
 			NavMeshHit hit;
 			if (NavMesh.SamplePosition (randomDirection, out hit, range, NavMesh.AllAreas)) {
 				if (ref_agent.CalculatePath (ref_valid_POS, path)) {
