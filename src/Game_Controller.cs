@@ -73,8 +73,7 @@ public class Game_Controller : Singleton<Game_Controller>
 
 	void unlockNextMission()
 	{
-		// Read without a default, so a missing key reads as 0.
-		int selected_mission = PlayerPrefs.GetInt ("UnlockedMissions");
+		int selected_mission = PlayerPrefs.GetInt ("UnlockedMissions",1);
 		
 		// unlock next mission
 		selected_mission = selected_mission + 1;
