@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -45,10 +44,7 @@ public abstract class MenuTest : GameTest
 	/// <summary>Quits and starts the game again on the same saved values.</summary>
 	protected static void Restart()
 	{
-		Host.Reset();
-		foreach (Type t in typeof(Game_Controller).Assembly.GetTypes().Where(t => !t.IsAbstract && t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>)))
-			t.BaseType.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		typeof(SingletonManager).GetField("_gameobject", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		Quit();
 		Menu();
 	}
 }

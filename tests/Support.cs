@@ -22,13 +22,19 @@ public abstract class GameTest : IDisposable
 			registered = true;
 		}
 		Host.Output = null;
-		Host.Reset();
 		Host.Errors.Clear();
+		Quit();
+		PlayerPrefs.UseFolder(prefs);
+		UnityEngine.Random.InitState(7);
+	}
+
+	/// <summary>Ends the game as quitting does: no object and no singleton instance is left; saved values stay.</summary>
+	protected static void Quit()
+	{
+		Host.Reset();
 		foreach (Type t in typeof(Game_Controller).Assembly.GetTypes().Where(t => !t.IsAbstract && t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>)))
 			t.BaseType.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		typeof(SingletonManager).GetField("_gameobject", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		PlayerPrefs.UseFolder(prefs);
-		UnityEngine.Random.InitState(7);
 	}
 
 	/// <summary>Loads a scene as the game does and runs its first frame.</summary>
