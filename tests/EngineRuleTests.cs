@@ -12,8 +12,8 @@ public class EngineRuleTests : GameTest
 		Sound_Controller first = Find<Sound_Controller>();
 		Load("Main_MenuS");
 		Wait(0.1f);
-		Assert.Same(first, Assert.Single(Host.Objects.Select(go => go.GetComponent<Sound_Controller>()).Where(s => s != null)));
-		Assert.Single(Host.Objects.Select(go => go.GetComponent<Constants>()).Where(c => c != null));
+		Assert.Same(first, Assert.Single(Host.Objects.Select(go => go.GetComponent<Sound_Controller>()), s => s != null));
+		Assert.Single(Host.Objects.Select(go => go.GetComponent<Constants>()), c => c != null);
 		Assert.Same(first, Singleton<Game_Controller>.Instance.ref_soundController);
 	}
 
