@@ -204,9 +204,12 @@ public class Scene_Controller : MonoBehaviour {
 				selected_env_Index = ref_currentLevelMeta.ref_selected_environment_Index;
 				selected_env_Variation = ref_currentLevelMeta.ref_Variation_environment_Index;
 				ref_player.transform.position = ref_currentLevelMeta.ref_PlayerPOS.position;
+				set_environment(selected_env_Index, selected_env_Variation);
 				default_Length = total_waves[0];
-				total_enemies = default_Length;
-				total_Count = total_waves[0];
+				// The level's total over all waves.
+				total_enemies = 0;
+				foreach (int wave in total_waves) total_enemies += wave;
+				total_Count = total_enemies;
 				// Delayed so the UI controller has a chance to register itself first.
 				Invoke("_setEnemyCounter",0.4f);
 				
@@ -350,18 +353,18 @@ if(ref_companion_Soldier != null)
 	public void enemie_Died(){ 
 		
 		enemeis_Counter ++;
-		
+		total_enemies--;
 		
 		
 		if(Singleton<Game_Controls>.Instance.ref_UI_Controller != null)
 		{
 			
-			Singleton<Game_Controls>.Instance.ref_UI_Controller.get_remaimaningEnemies(total_Count,enemeis_Counter);
+			Singleton<Game_Controls>.Instance.ref_UI_Controller.get_remaimaningEnemies(total_Count,total_Count - total_enemies);
 		}
 		
 		// Advances a wave only when the current wave is fully cleared and more enemies remain in
 		// total.
-		if( enemeis_Counter == default_Length && total_enemies > default_Length && waves_Counter <  total_waves.Length)
+		if( enemeis_Counter == default_Length && total_enemies > 0 && waves_Counter <  total_waves.Length)
 		{
 		enemeis_Counter = 0; waves_Counter ++;
 		Debug.Log("JANAB generate Wave NO"+waves_Counter);
@@ -374,9 +377,8 @@ if(ref_companion_Soldier != null)
 		
 		
 		
-		// total_enemies starts as the first wave's size, so it reaches zero when the first wave is
+		// total_enemies starts as the level's total, so it reaches zero when the last wave is
 		// cleared.
-		total_enemies--;
 		if(total_enemies <=0)
 		{
 		

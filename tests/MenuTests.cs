@@ -319,9 +319,6 @@ public class MenuTests : MenuTest
 	[Fact]
 	public void Job15_loading_screen_waits_2s_then_shows_the_progress_and_loads_the_chosen_mission()
 	{
-		// Until the mission builder registers its scenes, a blank "Mission2" stands in for it.
-		if (!MissionScene.Names.Contains("Mission2"))
-			Host.RegisterScene("Mission2", () => { });
 		PlayerPrefs.SetInt("UnlockedMissions", 2);
 		PlayerPrefs.SetString("setlanguage", "French");
 		Menu();

@@ -12,13 +12,10 @@ public class PlayerWeapons : MonoBehaviour
 
 	float nextFire;
 
-	void Start()
-	{
-		Report();
-	}
-
+	// The ammo readout follows the gun every frame.
 	void Update()
 	{
+		Report();
 		InputControl input = Singleton<Game_Controls>.Instance.ref_input_Controller;
 		if (input == null || !input.fireHold || Time.time < nextFire)
 			return;
