@@ -62,12 +62,6 @@ namespace UnityEngine
 			Host.EndLoad();
 			return original is Component ? (Object)map[original] : copy;
 		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
-			return (T)(object)Instantiate((Object)original, source.transform.position, source.transform.rotation);
-		}
 	}
 
 	/// <summary>Copies a GameObject tree for Instantiate: references inside the tree point at the copies.</summary>
@@ -166,7 +160,6 @@ namespace UnityEngine
 		internal bool keep;
 
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 
@@ -311,7 +304,6 @@ namespace UnityEngine
 
 		public bool CompareTag(string tagName) { return gameObjectValue.tag == tagName; }
 		public T GetComponent<T>() where T : Component { return gameObjectValue.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectValue.SendMessage(methodName, value, options); }
 
@@ -341,7 +333,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 		internal override bool Runs { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
@@ -349,9 +340,7 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Any(i => i.owner == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -374,8 +363,6 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
-
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
 		public void StopAllCoroutines()
 		{
@@ -436,7 +423,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
@@ -456,7 +442,6 @@ namespace UnityEngine
 
 		/// <summary>Moves in the object's own space.</summary>
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
 	}
 
 	public class YieldInstruction { }
@@ -1075,11 +1060,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return Values.OrderBy(v => v.Key, StringComparer.Ordinal); } }
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			File.WriteAllText(file, "");
-		}
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }

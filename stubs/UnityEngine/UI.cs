@@ -95,7 +95,6 @@ namespace UnityEngine
 
 		public bool Play(string animation) { clipPlaying = animation; return true; }
 		public void CrossFade(string animation) { clipPlaying = animation; }
-		public bool IsPlaying(string name) { return clipPlaying != null && clipPlaying == name; }
 	}
 
 	public class AudioSource : Behaviour
@@ -253,7 +252,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public Font font;
 	}
 
 	public class Image : Graphic
@@ -293,6 +291,5 @@ namespace UnityEngine.UI
 
 	public class Dropdown : Selectable
 	{
-		public int value;
 	}
 }
