@@ -536,12 +536,9 @@ namespace UnityEngine
 		/// the scene's builder runs and its objects get Awake and OnEnable.</summary>
 		public static bool LoadScene(string name)
 		{
-			int index = scenes.FindIndex(s => s.name == name);
+			int index = Index(name);
 			if (index < 0)
-			{
-				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
 				return false;
-			}
 			foreach (GameObject go in objects.ToList())
 				if (go.transform.parentValue == null && !go.keep)
 					DestroyNow(go);
@@ -556,26 +553,26 @@ namespace UnityEngine
 
 		internal static string SceneAt(int index) { return index >= 0 && index < scenes.Count ? scenes[index].name : null; }
 
-		internal static bool RequestLoad(string name)
+		/// <summary>The scene's build index; a scene with no builder is reported, as Unity reports it, and is -1.</summary>
+		static int Index(string name)
 		{
-			if (scenes.All(s => s.name != name))
-			{
+			int index = scenes.FindIndex(s => s.name == name);
+			if (index < 0)
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-				return false;
-			}
-			pendingScene = name;
-			return true;
+			return index;
+		}
+
+		internal static void RequestLoad(string name)
+		{
+			if (Index(name) >= 0)
+				pendingScene = name;
 		}
 
 		internal static AsyncOperation RequestLoadAsync(string name)
 		{
 			var op = new AsyncOperation { scene = name };
-			if (scenes.All(s => s.name != name))
-			{
-				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-				return op;
-			}
-			loads.Add(op);
+			if (Index(name) >= 0)
+				loads.Add(op);
 			return op;
 		}
 
@@ -716,7 +713,7 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToList())
 						if (!c.destroyed && c.Runs)
 							list.Add(c);
-			return list.Where(c => !c.destroyed && c.Runs).ToList();
+			return list;
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
