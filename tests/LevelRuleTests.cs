@@ -39,7 +39,7 @@ public class LevelRuleTests : LevelTest
 		{
 			Game.selected_Level = level;
 			float before = player.hitPoints;
-			Until(() => player.hitPoints < before);
+			Until(() => player.hitPoints < before, 30f);
 			Assert.Equal(before - hit, player.hitPoints);
 		}
 	}

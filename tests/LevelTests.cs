@@ -33,15 +33,6 @@ public abstract class LevelTest : MenuTest
 			.Where(e => e != null && e.ref_enemyStatus != Enemy_AI_Human.enemyStatus.death).ToArray();
 	}
 
-	protected static void Until(Func<bool> condition, float max = 30f)
-	{
-		for (float t = 0f; !condition(); t += 1f / 60f)
-		{
-			Assert.True(t < max, "not reached in time");
-			Host.Frame(1f / 60f);
-		}
-	}
-
 	protected static InputControl Controls { get { return Singleton<Game_Controls>.Instance.ref_input_Controller; } }
 	protected static Image Health { get { return At("Health_Bar").GetComponent<Image>(); } }
 	protected static Color HealthColour { get { return At("Health_Bar_BG").GetComponent<Image>().color; } }
@@ -93,7 +84,7 @@ public class LevelTests : LevelTest
 		Assert.Contains("clip: alert1", Host.Printed);
 		Wait(0.1f);
 		Assert.Equal((Enemy_AI_Human.enemyStatus.chasing, "RunCarryRifle"), (e.ref_enemyStatus, anim.currentState));
-		Until(() => e.ref_enemyStatus == Enemy_AI_Human.enemyStatus.attacking);
+		Until(() => e.ref_enemyStatus == Enemy_AI_Human.enemyStatus.attacking, 30f);
 		Assert.True(e.ref_muzzle.activeSelf);
 		Assert.Contains("clip: enemy_fire", Host.Printed);
 		Until(() => e.ref_enemyStatus == Enemy_AI_Human.enemyStatus.fake_attacking, 10f);
@@ -115,7 +106,7 @@ public class LevelTests : LevelTest
 	{
 		Start();
 		Assert.Equal("30/90", TextOf("Bullets_Text"));
-		Until(() => TextOf("Enemy_Counter") == "1/3");
+		Until(() => TextOf("Enemy_Counter") == "1/3", 30f);
 		Assert.Contains(Host.Printed, l => l == "robin damage is 100" || l == "robin damage is 50");
 		TurnAway();
 		Wait(0.2f);

@@ -46,6 +46,19 @@ public abstract class GameTest : IDisposable
 
 	protected static void Wait(float seconds) { Host.Run(seconds); }
 
+	/// <summary>Runs frames of the given length (sleeping between them when waiting on the network)
+	/// until the condition holds; fails after max seconds' worth of frames.</summary>
+	protected static void Until(Func<bool> condition, float max = 20f, float frame = 1f / 60f, int sleepMs = 0)
+	{
+		for (int i = 0; !condition(); i++)
+		{
+			Assert.True(i < max * 60f, "condition not met in time");
+			Host.Frame(frame);
+			if (sleepMs > 0)
+				System.Threading.Thread.Sleep(sleepMs);
+		}
+	}
+
 	protected static string Do(string command) { return Program.Command(command); }
 
 	protected static GameObject Find(string name) { return Host.Objects.First(go => go.name == name); }
