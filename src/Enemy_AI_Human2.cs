@@ -350,18 +350,18 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears have_Path, then loops until a sample near ref_origin has a complete path, and returns
-	/// ref_valid_POS.
+	/// Clears have_Path, then draws a point near ref_origin each try until the sampled point has a
+	/// complete path, and returns that point as ref_valid_POS.
 	/// </summary>
 	private Vector3 get_validPOS(Vector3 ref_origin, float range){
 		if (have_Path) {
 			have_Path = false;
 		}
-		Vector3 randomDirection = ref_origin + Random.insideUnitSphere * 1f;
 		while(!have_Path){
+			Vector3 randomDirection = ref_origin + Random.insideUnitSphere * 1f;
 			NavMeshHit hit;
 			if (NavMesh.SamplePosition (randomDirection, out hit, range, NavMesh.AllAreas)) {
-				if (ref_agent.CalculatePath (ref_valid_POS, path)) {
+				if (ref_agent.CalculatePath (hit.position, path)) {
 					switch (path.status) {
 					case NavMeshPathStatus.PathComplete:
 						{
