@@ -698,10 +698,12 @@ namespace UnityEngine
 				Frame(frame);
 		}
 
+		// Taken when a phase starts; each is checked again as its turn comes, as Unity skips a
+		// behaviour switched off earlier in the same phase.
 		static IEnumerable<MonoBehaviour> Running()
 		{
 			foreach (Component c in AllRunning())
-				if (c is MonoBehaviour mb && mb.awoken)
+				if (c is MonoBehaviour mb && mb.awoken && mb.Runs)
 					yield return mb;
 		}
 
