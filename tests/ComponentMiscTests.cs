@@ -44,8 +44,8 @@ public class ComponentMiscTests : ComponentTest
 		Host.Build(() =>
 		{
 			db = Make<InvDatabase>("Items");
-			db.items.Add(new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon, minItemLevel = 3, maxItemLevel = 5 });
-			db.items.Add(new InvBaseItem { id16 = 2, name = "Shield", slot = InvBaseItem.Slot.Shield });
+			db.items.Add(new InvBaseItem { id16 = 1, slot = InvBaseItem.Slot.Weapon, minItemLevel = 3, maxItemLevel = 5 });
+			db.items.Add(new InvBaseItem { id16 = 2, slot = InvBaseItem.Slot.Shield });
 			hero = Make<EquipItems>("Hero").gameObject;
 			hero.GetComponent<EquipItems>().itemIDs = new[] { 1, 99 };
 			button = Make<EquipRandomItem>("RandomItem");

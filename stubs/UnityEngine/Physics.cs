@@ -117,8 +117,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform => collider != null ? collider.transform : null;
 	}
 
@@ -137,7 +135,7 @@ namespace UnityEngine
 				{
 					best = t;
 					found = true;
-					hit = new RaycastHit { collider = c, point = o + d * t, distance = t };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return found;
@@ -365,7 +363,6 @@ namespace UnityEngine
 			return host.TrimEnd('/') + tail;
 		}
 
-		public bool isDone => done;
 		public bool keepWaiting => !done;
 		public string error => done ? err : null;
 		public byte[] bytes => done && data != null ? data : new byte[0];
@@ -418,7 +415,6 @@ namespace UnityEngine
 	public class Ping
 	{
 		volatile bool done;
-		int ms = -1;
 
 		public Ping(string address)
 		{
@@ -431,10 +427,7 @@ namespace UnityEngine
 					using var sender = new System.Net.NetworkInformation.Ping();
 					PingReply reply = await sender.SendPingAsync(host, 5000);
 					if (reply.Status == IPStatus.Success)
-					{
-						ms = (int)reply.RoundtripTime;
 						done = true;
-					}
 				}
 				catch (Exception)
 				{
@@ -443,6 +436,5 @@ namespace UnityEngine
 		}
 
 		public bool isDone => done;
-		public int time => done ? ms : -1;
 	}
 }

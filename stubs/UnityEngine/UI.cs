@@ -54,7 +54,6 @@ namespace UnityEngine
 
 		/// <summary>Name of the state last played (null if played by a hash never made by StringToHash).</summary>
 		public string currentState;
-		public int currentStateHash;
 		/// <summary>Every trigger set, in order.</summary>
 		public List<string> triggers = new List<string>();
 
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public void Play(string stateName)
 		{
 			currentState = stateName;
-			currentStateHash = StringToHash(stateName);
 		}
 
 		public void Play(int stateNameHash)
@@ -82,7 +80,6 @@ namespace UnityEngine
 			string n;
 			lock (names) names.TryGetValue(stateNameHash, out n);
 			currentState = n;
-			currentStateHash = stateNameHash;
 		}
 
 		public void SetTrigger(string name) { triggers.Add(name); }
@@ -167,10 +164,8 @@ namespace UnityEngine
 		public Vector2 sizeDelta;
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
-		/// <summary>The rectangle in local space: size sizeDelta, placed so the pivot is at the origin.</summary>
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-
-		/// <summary>Fills bottom-left, top-left, top-right, bottom-right of rect (z = 0).</summary>
+		/// <summary>Fills bottom-left, top-left, top-right, bottom-right of the rectangle of size
+		/// sizeDelta placed so the pivot is at the origin (z = 0).</summary>
 		public void GetLocalCorners(Vector3[] fourCornersArray)
 		{
 			if (fourCornersArray == null || fourCornersArray.Length < 4)
@@ -199,7 +194,6 @@ namespace UnityEngine.Events
 		internal List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke()
 		{
