@@ -119,6 +119,7 @@ public static class MenuScene
 		settings.Music_btn = Make.Button("Music", dialog, () => settings.ButtonClicked("Music")).gameObject;
 		Label("Sensitivity_Label", dialog, TN.sensitivity);
 		settings.sensitivity_Slider = Make.Add<Slider>("Sensitivity", dialog);
+		settings.sensitivity_Slider.onValueChanged.AddListener(value => settings.Set_Sensitivity());
 		settings.OnSprite = Make.Sprite("toggle_on");
 		settings.OffSprite = Make.Sprite("toggle_off");
 		Btn("Settings_OK", dialog, () => settings.ButtonClicked("OK"), "OK").onClick.AddListener(() => world.is_worldActive(true));

@@ -53,6 +53,8 @@ public static class Program
 				Host.Frame(FrameTime);
 				Input.SetKey(key, false);
 				return "";
+			case "slide":
+				return Slide(words);
 			case "stick":
 				return Stick(words);
 			case "drag":
@@ -81,6 +83,20 @@ public static class Program
 		if (!button.interactable)
 			return name + " is not interactable";
 		button.onClick.Invoke();
+		Host.Frame(FrameTime);
+		return "";
+	}
+
+	/// <summary>Sets the active slider of that name, then runs a frame.</summary>
+	static string Slide(string[] words)
+	{
+		if (words.Length != 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+			return "usage: slide NAME VALUE";
+		Slider slider = Host.Objects.Where(go => go.name == words[1] && go.activeInHierarchy)
+			.Select(go => go.GetComponent<Slider>()).FirstOrDefault(s => s != null && s.enabled);
+		if (slider == null)
+			return "no active slider named " + words[1];
+		slider.value = value;
 		Host.Frame(FrameTime);
 		return "";
 	}

@@ -248,8 +248,7 @@ public class MenuTests : MenuTest
 		Assert.Equal((1, "toggle_off"), (PlayerPrefs.GetInt("SoundValue"), SpriteOf("Sound")));
 		Tap("Music");
 		Assert.False(music.isPlaying);
-		At("Sensitivity").GetComponent<Slider>().value = 0.8f;
-		Find<Setting_Screen>().Set_Sensitivity();
+		Assert.Equal("", Do("slide Sensitivity 0.8"));
 		Tap("Settings_OK");
 		Assert.False(Shown("Settings_Dialog"));
 		Restart();

@@ -186,6 +186,7 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
 
 	[System.Serializable]
 	public class UnityEvent
@@ -198,6 +199,18 @@ namespace UnityEngine.Events
 		public void Invoke()
 		{
 			foreach (UnityAction call in listeners.ToArray()) call();
+		}
+	}
+
+	public class UnityEvent<T0>
+	{
+		internal List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { if (call != null) listeners.Add(call); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
 		}
 	}
 }
@@ -276,10 +289,20 @@ namespace UnityEngine.UI
 		public float minValue = 0f;
 		public float maxValue = 1f;
 		float _value;
+		public class SliderEvent : UnityEvent<float> { }
+		/// <summary>Raised when the value changes.</summary>
+		public SliderEvent onValueChanged = new SliderEvent();
 		public float value
 		{
 			get { return _value; }
-			set { _value = Mathf.Clamp(value, minValue, maxValue); }
+			set
+			{
+				float changed = Mathf.Clamp(value, minValue, maxValue);
+				if (changed == _value)
+					return;
+				_value = changed;
+				onValueChanged.Invoke(changed);
+			}
 		}
 	}
 
