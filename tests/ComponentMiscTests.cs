@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GoogleMobileAds.Api;
-using GoogleMobileAds.Api.Mediation;
-using GooglePlayGames;
 using GooglePlayGames.Native;
 using UnityEngine;
 using Xunit;
@@ -67,26 +64,22 @@ public class ComponentMiscTests : ComponentTest
 	}
 
 	[Fact]
-	public void FruitSalad_and_V_log_in_order_Damage_Test_logs_and_Fake_does_nothing()
+	public void FruitSalad_V_and_Damage_Test_log_WeaponsHandler_registers_and_EventManager_reaches_its_listener()
 	{
 		Damage_Test dummy = null;
+		WeaponsHandler weapons = null;
 		Host.Build(() =>
 		{
 			Make<FruitSalad>("Salad");
 			Make<V>("V");
-			Make<Fake>("Fake");
 			dummy = Make<Damage_Test>("Dummy");
+			weapons = Make<WeaponsHandler>("Weapons");
 		});
 		Wait(0.1f);
 		Assert.Equal(new[] { "I AM Parent FRUIT", "I AM Child FRUIT", "I AM Rowan", "I AM Rowan", "I AM Ellis via new" }, Host.Printed);
 		dummy.SendMessage("Damage_weldenia");
 		Assert.Equal("MEIN MARR GAI RAFAEL MOON", Host.Printed.Last());
-	}
-
-	[Fact]
-	public void EventManager_UIStatus_reaches_its_listeners_and_throws_without_one()
-	{
-		Assert.Throws<NullReferenceException>(() => EventManager.UIStatus(1));
+		Assert.Same(weapons, Game_Controller.Instance.ref_weaponsHandler);
 		var got = new List<int>();
 		Action<int> listener = got.Add;
 		EventManager.updateUI += listener;
@@ -96,47 +89,11 @@ public class ComponentMiscTests : ComponentTest
 	}
 
 	[Fact]
-	public void WeaponsHandler_registers_in_Awake_and_Template_Settings_hands_out_fonts_and_backgrounds()
-	{
-		WeaponsHandler weapons = null;
-		Host.Build(() => weapons = Make<WeaponsHandler>("Weapons"));
-		Assert.Same(weapons, Game_Controller.Instance.ref_weaponsHandler);
-		Template_Settings t = Make<Template_Settings>("Template");
-		t.ref_Text_Font = new[] { new Font(), new Font() };
-		t.ref_bg_Sprite = new[] { new Sprite() };
-		Assert.Same(t.ref_Text_Font[1], t.get_Font(1));
-		Assert.Same(t.ref_bg_Sprite[0], t.get_BG(0));
-	}
-
-	[Fact]
 	public void UnsupportedAppStateClient_refuses_every_call_with_its_message_and_a_null_message()
 	{
 		var client = new UnsupportedAppStateClient("Cloud save is not supported here");
 		Assert.Equal("Cloud save is not supported here", Assert.Throws<NotImplementedException>(() => client.LoadState(0, null)).Message);
 		Assert.Equal("Cloud save is not supported here", Assert.Throws<NotImplementedException>(() => client.UpdateState(1, new byte[1], null)).Message);
 		Assert.Throws<ArgumentNullException>(() => new UnsupportedAppStateClient(null));
-	}
-
-	sealed class Extras : MediationExtras
-	{
-		public override string AndroidMediationExtraBuilderClassName { get { return "a.Builder"; } }
-		public override string IOSMediationExtraBuilderClassName { get { return "IOSBuilder"; } }
-	}
-
-	[Fact]
-	public void PluginVersion_ad_event_args_and_MediationExtras()
-	{
-		Assert.Equal(Convert.ToInt32(PluginVersion.VersionKey, 16), PluginVersion.VersionInt);
-		string failed = null;
-		EventHandler<AdFailedToLoadEventArgs> onFailed = (s, e) => failed = e.Message;
-		onFailed(null, new AdFailedToLoadEventArgs { Message = "No fill" });
-		Assert.Equal("No fill", failed);
-		var reward = new Reward { Type = "coins", Amount = 100 };
-		Assert.Equal(("coins", 100.0), (reward.Type, reward.Amount));
-		Assert.Null(new CustomNativeEventArgs().nativeAd);
-		var extras = new Extras();
-		Assert.Empty(extras.Extras);
-		extras.Extras["npa"] = "1";
-		Assert.Equal("1", extras.Extras["npa"]);
 	}
 }

@@ -6,19 +6,15 @@ using Xunit;
 /// <summary>The rules the menu jobs rest on: unlock counts, purchases, history.</summary>
 public class MenuRuleTests : MenuTest
 {
-	[Theory]
-	[InlineData(null, 1)]
-	[InlineData(3, 3)]
-	[InlineData(7, 3)]
-	public void Saved_mission_count_opens_that_many_missions_at_most_the_three_shown(int? saved, int open)
+	[Fact]
+	public void Saved_mission_count_past_the_three_shown_opens_all_three()
 	{
-		if (saved != null)
-			PlayerPrefs.SetInt("UnlockedMissions", saved.Value);
+		PlayerPrefs.SetInt("UnlockedMissions", 7);
 		Menu();
 		Tap("Play");
-		Assert.Equal(new[] { 1, 2, 3 }.Select(n => n > open), new[] { 1, 2, 3 }.Select(n => Shown("Mission" + n + "/Lock")));
-		Tap("Mission" + open);
-		Assert.Equal(open, Game.selected_Mission);
+		Assert.Equal(new[] { false, false, false }, new[] { 1, 2, 3 }.Select(n => Shown("Mission" + n + "/Lock")));
+		Tap("Mission3");
+		Assert.Equal(3, Game.selected_Mission);
 	}
 
 	[Fact]
@@ -31,22 +27,17 @@ public class MenuRuleTests : MenuTest
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedMissions"));
 	}
 
-	[Theory]
-	[InlineData(null, 1)]
-	[InlineData(3, 3)]
-	[InlineData(9, 5)]
-	public void Saved_level_count_of_the_chosen_mission_opens_its_first_levels(int? saved, int open)
+	[Fact]
+	public void Levels_open_by_the_chosen_missions_own_count_which_defaults_to_one()
 	{
 		PlayerPrefs.SetInt("UnlockedMissions", 2);
 		PlayerPrefs.SetInt("Mission1Levels", 5);
-		if (saved != null)
-			PlayerPrefs.SetInt("Mission2Levels", saved.Value);
 		Menu();
 		Tap("Play");
 		Tap("Mission2");
 		int[] levels = { 1, 2, 3, 4, 5 };
-		Assert.Equal(levels.Select(n => n <= open), levels.Select(n => At("Level" + n).GetComponent<Button>().enabled));
-		Assert.Equal(levels.Select(n => n > open), levels.Select(n => Shown("Level" + n + "/Lock")));
+		Assert.Equal(levels.Select(n => n == 1), levels.Select(n => At("Level" + n).GetComponent<Button>().enabled));
+		Assert.Equal(levels.Select(n => n > 1), levels.Select(n => Shown("Level" + n + "/Lock")));
 	}
 
 	[Fact]

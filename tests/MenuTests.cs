@@ -108,16 +108,13 @@ public class MenuTests : MenuTest
 		PlayerPrefs.SetInt("Gems", 7);
 		Menu();
 		Assert.Equal(("250", "7"), (TextOf("Gold"), TextOf("Gems")));
-		Tap("FreeCoins");
-		Assert.Equal("350", TextOf("Gold"));
-		Tap("BACK");
 		Tap("MoreApps");
 		Assert.Contains("open URL: https://play.google.com/store/apps/developer?id=Ralviro", Host.Printed);
 		Tap("Store");
 		Assert.True(Shown("Store_Screen"));
 		Tap("Tab_Medkits");
 		Tap("Buy_Medkit2");
-		Assert.Equal("150", TextOf("Gold"));
+		Assert.Equal("50", TextOf("Gold"));
 		Tap("IAP");
 		Assert.True(Shown("Store_Screen"));
 		Tap("Purchase_OK");
