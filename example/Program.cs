@@ -73,11 +73,17 @@ public static class Program
 		}
 	}
 
+	/// <summary>The enabled control of that name on an active object, or null.</summary>
+	static T Active<T>(string name) where T : Selectable
+	{
+		return Host.Objects.Where(go => go.name == name && go.activeInHierarchy)
+			.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null && c.enabled);
+	}
+
 	/// <summary>Clicks the active, interactable button of that name, then runs a frame.</summary>
 	static string Tap(string name)
 	{
-		Button button = Host.Objects.Where(go => go.name == name && go.activeInHierarchy)
-			.Select(go => go.GetComponent<Button>()).FirstOrDefault(b => b != null && b.enabled);
+		Button button = Active<Button>(name);
 		if (button == null)
 			return "no active button named " + name;
 		if (!button.interactable)
@@ -92,8 +98,7 @@ public static class Program
 	{
 		if (words.Length != 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
 			return "usage: slide NAME VALUE";
-		Slider slider = Host.Objects.Where(go => go.name == words[1] && go.activeInHierarchy)
-			.Select(go => go.GetComponent<Slider>()).FirstOrDefault(s => s != null && s.enabled);
+		Slider slider = Active<Slider>(words[1]);
 		if (slider == null)
 			return "no active slider named " + words[1];
 		slider.value = value;
