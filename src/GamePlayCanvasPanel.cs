@@ -103,8 +103,8 @@ public class GamePlayCanvasPanel : MonoBehaviour {
 		Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
 		
 		}
-		// Short wait lets the click sound start before the action.
-		yield return new WaitForSeconds(0.1f);
+		// Short wait lets the click sound start before the action; real time, so it ends while paused.
+		yield return new WaitForSecondsRealtime(0.1f);
 		
 		switch(btn_name)
 		{

@@ -215,7 +215,7 @@ public class UIController : MonoBehaviour
     {
         if (Singleton<Game_Controller>.Instance.ref_soundController != null)
             Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
 
         switch(btn_name)
         {

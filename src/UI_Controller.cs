@@ -491,9 +491,9 @@ public class UI_Controller : MonoBehaviour
 	/// <returns>The click.</returns>
 	IEnumerator butttonClick(string btn_name)
 	{
-		// Button actions run 0.1 s after the click. Names are matched exactly, and any other name
-		// does nothing.
-		yield return new WaitForSeconds (0.1f);
+		// Button actions run 0.1 s of real time after the click, so they run while paused. Names
+		// are matched exactly, and any other name does nothing.
+		yield return new WaitForSecondsRealtime (0.1f);
 		switch (btn_name) {
 		case "Pause":
 			// A timeScale of 0 stops scaled time and physics.

@@ -170,6 +170,13 @@ public class LevelTests : LevelTest
 		Assert.Equal((true, 0f), (Shown("Pause_Panel"), Time.timeScale));
 		Tap("Resume");
 		Assert.Equal((false, 1f), (Shown("Pause_Panel"), Time.timeScale));
+		foreach (Action<string> click in new Action<string>[] { Find<UIController>().ButtonClicked, Find<GamePlayCanvasPanel>().ButtonClicked, Find<UI_Controller>().ButtonClicked })
+		{
+			Do("key Escape");
+			click("Resume");
+			Wait(0.2f);
+			Assert.Equal(1f, Time.timeScale);
+		}
 		Tap("Pause");
 		Assert.True(Shown("Pause_Panel") && !Shown("MovingPlayer"));
 		Tap("Resume");

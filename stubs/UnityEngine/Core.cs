@@ -451,6 +451,14 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>Waits on unscaled time, so it ends while Time.timeScale is 0.</summary>
+	public sealed class WaitForSecondsRealtime : IEngineWait
+	{
+		readonly float until;
+		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
+		public bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
+	}
+
 	/// <summary>Anything a coroutine may yield to wait on until keepWaiting turns false.</summary>
 	public interface IEngineWait
 	{
