@@ -771,9 +771,22 @@ namespace UnityEngine
 		}
 
 		/// <summary>An object and its active children became active (Awake once, OnEnable) or inactive
-		/// (OnDisable, and their coroutines stop).</summary>
-		internal static void HierarchyActivation(GameObject go, bool active)
+		/// (OnDisable, and their coroutines stop). The objects the switch reaches are taken before any
+		/// message runs, so one that a message switches meanwhile gets its messages only once.</summary>
+		internal static void HierarchyActivation(GameObject go, bool active, HashSet<GameObject> reached = null)
 		{
+			if (reached == null)
+			{
+				reached = new HashSet<GameObject>();
+				void Reach(GameObject o)
+				{
+					reached.Add(o);
+					foreach (Transform child in o.transform.children)
+						if (child.gameObject.activeSelfValue)
+							Reach(child.gameObject);
+				}
+				Reach(go);
+			}
 			foreach (Component c in go.components.ToList())
 			{
 				if (!(c is MonoBehaviour mb) || mb.destroyed)
@@ -798,8 +811,8 @@ namespace UnityEngine
 				}
 			}
 			foreach (Transform child in go.transform.children.ToList())
-				if (child.gameObject.activeSelfValue)
-					HierarchyActivation(child.gameObject, active);
+				if (child.gameObject.activeSelfValue && reached.Contains(child.gameObject))
+					HierarchyActivation(child.gameObject, active, reached);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float delay)
