@@ -26,6 +26,7 @@ public class Animal_Selection_Handler : MonoBehaviour
     void OnEnable()
     {
 
+		selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
         Basic_Level_Settings();
         // Click_Animal below may hide this again if the clicked level is locked.
         Next_Btn.SetActive(true);
@@ -34,8 +35,6 @@ public class Animal_Selection_Handler : MonoBehaviour
 		animal_Image.sprite	=	ref_Animals_Details[0].ref_animal_sprite;
 
         Click_Animal(current_level_Cliked);
-		
-		selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
 		
 		availableLevels = getAvailableLevels(selectedMission);
 		
@@ -103,7 +102,7 @@ public class Animal_Selection_Handler : MonoBehaviour
 
     void click_Effect()
     {
-        int avaliableLevels = PlayerPrefs.GetInt("Mission" + 1 + "Levels",1);
+        int avaliableLevels = getAvailableLevels(selectedMission);
         for (int i = 0; i < ref_Animals_Details.Length; i++)
         {
             if (i < avaliableLevels)

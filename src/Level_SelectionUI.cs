@@ -37,7 +37,7 @@ public class Level_SelectionUI : MonoBehaviour
     int selectedMission;
     int LevelClicked;
     int pre_level_Cliked;
-    int current_level_Cliked;
+    int current_level_Cliked = 1;
     public Text Level_Gold_Reward;
     public Text Level_Cash_Reward;
     public Text Level_Reward_Description;
@@ -56,8 +56,8 @@ public class Level_SelectionUI : MonoBehaviour
 
     void OnEnable()
     {
-        // Each time the screen opens, the selection goes back to level 1.
-        current_level_Cliked = 1;
+        // Each time the screen opens, the selection and its highlight go back to level 1.
+        changeSprite(1);
         Singleton<Game_Controller>.Instance.selected_Level = 1;
         selectedMission = Singleton<Game_Controller>.Instance.selected_Mission;
         // The unlock count comes from PlayerPrefs under "Mission" + number + "Levels" and defaults

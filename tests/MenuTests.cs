@@ -154,6 +154,9 @@ public class MenuTests : MenuTest
 		Assert.Equal(3, Game.selected_Level);
 		Assert.True(Shown("Level3/Selected") && !Shown("Level1/Selected"));
 		Assert.Equal("level_selected", SpriteOf("Level3/Selected"));
+		Tap("Mission1");
+		Tap("Level2");
+		Assert.True(Shown("Level2/Selected") && !Shown("Level3/Selected"));
 		Tap("Next");
 		Assert.True(Shown("Store_Screen"));
 		Assert.True(Game.ref_MainMenuUI.isplaypressed);
@@ -163,6 +166,8 @@ public class MenuTests : MenuTest
 	public void Job7_level_animals_show_localized_name_and_picture_colours_by_lock_and_Next_only_when_unlocked()
 	{
 		PlayerPrefs.SetInt("Mission1Levels", 3);
+		PlayerPrefs.SetInt("Mission2Levels", 2);
+		PlayerPrefs.SetInt("UnlockedMissions", 2);
 		PlayerPrefs.SetString("setlanguage", "French");
 		Menu();
 		Tap("Play");
@@ -175,6 +180,9 @@ public class MenuTests : MenuTest
 		Find<Animal_Selection_Handler>().Click_Animal(3);
 		Assert.Equal("Ours", TextOf("Animal_Name"));
 		Assert.False(Shown("Next"));
+		Tap("Mission2");
+		Assert.Equal(new[] { Color.gray, Color.white, Color.black, Color.black, Color.black },
+			Enumerable.Range(1, 5).Select(n => At("Level" + n + "/Animal").GetComponent<Image>().color));
 	}
 
 	[Fact]
