@@ -29,8 +29,9 @@ public class Language_Handler : MonoBehaviour
     {
         Singleton<Game_Controller>.Instance.ref_Language_Handler = this;
         Debug.Log("The system language is "+Application.systemLanguage);
-		// Awake runs before Start. This call saves the device language through Change_Lang, so
-		// "setlanguage" always holds a value by the time check_Selected_Language reads it.
+		// Awake runs before Start. This call shows the device language and, when no language was
+		// chosen yet, saves it through Change_Lang, so "setlanguage" always holds a value by the
+		// time check_Selected_Language reads it.
 		set_System_Language();
     }
 
@@ -230,7 +231,8 @@ public class Language_Handler : MonoBehaviour
         }
         // flag_sprites uses the same 0 to 6 order, so it needs at least 7 entries.
         ref_Default_Language_img.sprite = flag_sprites[system_language];
-        Change_Lang(system_language);
+        if (!PlayerPrefs.HasKey("setlanguage"))
+            Change_Lang(system_language);
 
 
 

@@ -287,6 +287,8 @@ public class MenuTests : MenuTest
 		}
 		Restart();
 		Assert.Equal(("بعلا", "Arabic"), (TextOf("Play/Label"), PlayerPrefs.GetString("setlanguage")));
+		Tap("Language");
+		Assert.Equal(("Arabic", "language_selected"), (PlayerPrefs.GetString("setlanguage"), SpriteOf("Arabic")));
 	}
 
 	[Fact]
