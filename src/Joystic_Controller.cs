@@ -45,7 +45,8 @@ public class Joystic_Controller : MonoBehaviour
 
 	void On_JoystickMoveEnd(MovingJoystick move)
 	{
-		
+		if (move.joystickName != "MovingPlayer")
+			return;
 		// Move events only ever set flags, so releasing the stick is the one place that clears
 		// every direction and sprint. Sprint stays on after a deep push until release.
 		ref_input.leftHold = false;

@@ -261,6 +261,11 @@ public class LevelTests : LevelTest
 		Do("stick 0 1");
 		Assert.True(Controls.forwardHold && Controls.sprintHold);
 		Assert.True(Shown("Gun_3rd_Person") && !Shown("Crosshair") && !Shown("Fire") && !Shown("Zoom"));
+		EasyJoystick aim = new GameObject("Aim_Stick").AddComponent<EasyJoystick>();
+		aim.joystickName = "Aim";
+		aim.Touch(new Vector2(1f, 1f));
+		aim.Release();
+		Assert.True(Controls.forwardHold && Controls.sprintHold && Shown("Gun_3rd_Person"));
 		Do("stick up");
 		Assert.False(Controls.forwardHold || Controls.sprintHold || Controls.toggleCameraHold);
 		Assert.True(!Shown("Gun_3rd_Person") && Shown("Crosshair") && Shown("Fire"));
