@@ -24,6 +24,8 @@ public class Image_Fader : MonoBehaviour
 
     private IEnumerator DamgeFade()
     {
+        // Each show starts at full alpha, since the last fade left it at 0.
+        base.GetComponent<Image>().CrossFadeAlpha(1f, 0f, false);
         base.GetComponent<Image>().CrossFadeAlpha(0f, this.fade_duration, false);
         yield return new WaitForSeconds(this.fade_duration);
         // Deactivating after the fade lets the next enable show the next sprite.

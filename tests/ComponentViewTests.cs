@@ -117,6 +117,8 @@ public class ComponentViewTests : ComponentTest
 		Assert.True(splash.activeSelf);
 		Wait(1.1f);
 		Assert.False(splash.activeSelf);
+		splash.SetActive(true);
+		Assert.Equal(1f, blood.alpha);
 	}
 
 	[Fact]
@@ -137,7 +139,7 @@ public class ComponentViewTests : ComponentTest
 		Until(() => !img.gameObject.activeSelf, 0.6f);
 		Assert.Equal(0f, img.alpha, 4);
 		img.gameObject.SetActive(true);
-		Assert.Same(sprites[1], img.sprite);
+		Assert.Equal((sprites[1], 1f), (img.sprite, img.alpha));
 		Until(() => !img.gameObject.activeSelf, 1.1f);
 		img.gameObject.SetActive(true);
 		Assert.Same(sprites[0], img.sprite);
