@@ -99,7 +99,7 @@ public class UIController : MonoBehaviour
             if (Time.time - fireRate > 0.27f)
                 FireG();
         }
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Singleton<Game_Controller>.Instance.ref_soundController != null)
                 Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
@@ -108,8 +108,7 @@ public class UIController : MonoBehaviour
             {
 
 
-                // The key is read every frame while it is held, so this check pauses once instead
-                // of on every frame.
+                // A press while already paused finds the panel shown and changes nothing.
                 if (!ref_gameStatusPanel[0].activeSelf)
                 {
                     Time.timeScale = 0.0f;
