@@ -93,18 +93,18 @@ public class Scene_Controller : MonoBehaviour {
 	void Update () {
 		// Reassigned every frame so player_POS always tracks ref_player.
 		player_POS = ref_player;                 ////  <<<<<<< IMPORTANT
-		if(can_Start)
+		if(can_Start && !is_GameComplete)
 		{
-			// The countdown keeps running after the level is won; only can_Start gates it.
+			// The countdown stops once the level is won, so running out of time can't fail it.
 			ref_total_Time -= Time.deltaTime;
 			if(ref_total_Time > 0)
 			{
 				ref_time.text = string.Empty+(int)ref_total_Time;
 			
 			}else{
-			// Called on every frame once time reaches zero, not just once.
+			// Called once: failing stops the countdown.
 			Singleton<Game_Controller>.Instance.ref_UIController.GameFailed();
-			
+			can_Start = false;
 			
 			}
 		

@@ -111,6 +111,7 @@ public class LevelRuleTests : LevelTest
 			e.ApplyDamage(100f);
 		Wait(1.1f);
 		Enemies()[0].ApplyDamage(100f);
+		Find<Scene_Controller>().ref_total_Time = 1f;
 		Wait(3.1f);
 		Find<FPSPlayer>().ApplyDamage(100f);
 		Wait(7.2f);
