@@ -183,10 +183,11 @@ public class Scene_Controller : MonoBehaviour {
         if(isMock)
         {
 			
-			// Mock mode only activates the level object; time, waves and player position are not
-			// loaded.
+			// Mock mode only activates the level object and loads its time; waves and player
+			// position are not loaded.
 			ref_currentLevelMeta = ref_modes[1].ref_levelMetas[currentLevel];
 			ref_currentLevelMeta.gameObject.SetActive(true);
+			ref_total_Time =  ref_currentLevelMeta.ref_LevelTime;
 
 
 		}else{
