@@ -559,12 +559,13 @@ public class Enemy_AI_Human : MonoBehaviour
 
     /// <summary>
     /// Returns the cached ref_valid_POS while have_Path is true. Callers clear have_Path first to
-    /// get a fresh point. Otherwise it retries random samples within range of ref_origin until one
-    /// has a complete path. Partial and invalid paths are rejected.
+    /// get a fresh point. Otherwise it tries up to 20 random samples within range of ref_origin
+    /// until one has a complete path, and returns ref_origin when none has. Partial and invalid
+    /// paths are rejected.
     /// </summary>
     private Vector3 get_validPOS(Vector3 ref_origin, float range)
     {
-        while (!have_Path)
+        for (int i = 0; i < 20 && !have_Path; i++)
         {
             NavMeshHit hit;
             // insideUnitSphere scaled by range, so with range 10 the sample lies up to 10 units
@@ -589,6 +590,6 @@ public class Enemy_AI_Human : MonoBehaviour
             }
         }
 
-        return ref_valid_POS;
+        return have_Path ? ref_valid_POS : ref_origin;
     }
 }

@@ -350,14 +350,15 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears have_Path, then draws a point near ref_origin each try until the sampled point has a
-	/// complete path, and returns that point as ref_valid_POS.
+	/// Clears have_Path, then draws a point near ref_origin each try, up to hit_for_path tries, until
+	/// the sampled point has a complete path, and returns that point as ref_valid_POS, or ref_origin
+	/// when none has.
 	/// </summary>
 	private Vector3 get_validPOS(Vector3 ref_origin, float range){
 		if (have_Path) {
 			have_Path = false;
 		}
-		while(!have_Path){
+		for (int i = 0; i < hit_for_path && !have_Path; i++) {
 			Vector3 randomDirection = ref_origin + Random.insideUnitSphere * 1f;
 			NavMeshHit hit;
 			if (NavMesh.SamplePosition (randomDirection, out hit, range, NavMesh.AllAreas)) {
@@ -386,7 +387,7 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 			}
 		}
 
-		return ref_valid_POS;
+		return have_Path ? ref_valid_POS : ref_origin;
 	}
 
 	/// <summary>

@@ -171,6 +171,8 @@ public class ComponentEnemyTests : ComponentTest
 		Host.Frame(1f / 60f);
 		Assert.Equal(Enemy_AI_Human2.enemyStatus.fake_chasing, e.ref_enemyStatus);
 		Assert.InRange(Flat(agent.destination, centre.position), 0f, 1f);
+		e.ref_gameObj_origin = new Vector3(10f, 50f, 10f); // no point near it lies on the ground
+		Until(() => e.ref_enemyStatus == Enemy_AI_Human2.enemyStatus.chasing);
 	}
 
 	[Fact]

@@ -79,6 +79,7 @@ public class LevelTests : LevelTest
 		Animator anim = e.GetComponent<Animator>();
 		Assert.Equal((Enemy_AI_Human.enemyStatus.petroling, "WalkCarryRifle1"), (e.ref_enemyStatus, anim.currentState));
 		Assert.Contains(e.GetComponent<AI>(), NPCRegistry.current.Npcs);
+		e.ref_gameObj_origin = new Vector3(0f, 50f, 0f); // no point near it lies on the ground
 		e.ApplyDamage(30f);
 		Assert.Equal(Enemy_AI_Human.enemyMode.aggressive, e.ref_enemyMode);
 		Assert.Contains("clip: alert1", Host.Printed);
