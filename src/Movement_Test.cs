@@ -132,8 +132,8 @@ public class Movement_Test : MonoBehaviour {
     public float test_Speed;
     #region moveEnemy
     /// <summary>
-    /// Every mode reaches Move_Towards_Target, so current_Target must already be set; in happy mode
-    /// an idle status sets one on the first frame.
+    /// Every mode reaches Move_Towards_Target; without a current_Target the enemy stays put. In
+    /// happy mode an idle status sets one on the first frame.
     /// </summary>
     void Update()
     {
@@ -147,7 +147,7 @@ public class Movement_Test : MonoBehaviour {
             }
 
             // Within 2 units of a patrol point, move on to the next one.
-            if (Vector3.Distance(current_Target.position, transform.position) < 2 && ref_enemyStatus.Equals(Movement_Test.enemyStatus.petroling))
+            if (current_Target != null && Vector3.Distance(current_Target.position, transform.position) < 2 && ref_enemyStatus.Equals(Movement_Test.enemyStatus.petroling))
             {
                set_Enemy_Target(get_PetrolingPOS());
             }
@@ -166,7 +166,7 @@ public class Movement_Test : MonoBehaviour {
 
             // Within 3 units, the enemy stops and attacks; the status change keeps this branch
             // from firing again before the 4-second Invoke runs.
-            if(Vector3.Distance(current_Target.position, transform.position) < 3) {
+            if(current_Target != null && Vector3.Distance(current_Target.position, transform.position) < 3) {
                 if(ref_enemyStatus.Equals(Movement_Test.enemyStatus.chasing))
                 {
                     can_Move = false;
@@ -200,7 +200,7 @@ public class Movement_Test : MonoBehaviour {
 
     void Move_Towards_Target()
     {
-        Vector3 move_Dir = current_Target.position - transform.position;
+        Vector3 move_Dir = current_Target != null ? current_Target.position - transform.position : Vector3.zero;
         Vector3 MoveVector = move_Dir.normalized * speed * Time.deltaTime;
         // Turning continues while can_Move is false, so an attacking enemy keeps facing its
         // target.

@@ -178,11 +178,12 @@ public class ComponentEnemyTests : ComponentTest
 	[Fact]
 	public void Movement_Test_visits_waypoints_1_2_3_1_and_a_hit_below_90_starts_the_chase()
 	{
-		Movement_Test e = null;
+		Movement_Test e = null, unset = null;
 		Transform player = null;
 		Host.Build(() =>
 		{
 			player = Player(0f, -30f);
+			unset = Enemy<Movement_Test>(5f, typeof(Animation), typeof(CharacterController)); // mode none: no target
 			e = Enemy<Movement_Test>(0f, typeof(Animation), typeof(CharacterController));
 			e.ref_enemyMode = Movement_Test.enemyMode.happy;
 			e.ref_enemyStatus = Movement_Test.enemyStatus.idle;
@@ -205,6 +206,9 @@ public class ComponentEnemyTests : ComponentTest
 		Until(() => e.ref_enemyStatus == Movement_Test.enemyStatus.attacking);
 		Assert.True(Vector3.Distance(e.transform.position, player.position) < 3f);
 		Assert.Equal("attack", e.GetComponent<Animation>().clipPlaying);
+		unset.alert_Enemy();
+		Wait(0.1f);
+		Assert.Equal(new Vector3(0f, 5f, 0f), unset.transform.position);
 	}
 
 	[Fact]
