@@ -143,14 +143,14 @@ public class Enemy_AI : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        // current_Target must already be set before the distance checks below run, or they throw.
+        // Without a current_Target the distance checks below are skipped and the enemy stays put.
         if (ref_enemyMode.Equals(enemyMode.happy)) {
             if (ref_enemyStatus.Equals(enemyStatus.idle)) {
                 ref_enemyStatus = enemyStatus.petroling;
                 set_Enemy_Target(get_PetrolingPOS());
             }
             
-            if (Vector3.Distance(current_Target.position, transform.position) < 2 && ref_enemyStatus.Equals(enemyStatus.petroling)) {
+            if (current_Target != null && Vector3.Distance(current_Target.position, transform.position) < 2 && ref_enemyStatus.Equals(enemyStatus.petroling)) {
                 set_Enemy_Target(get_PetrolingPOS());
             }
         } else if (ref_enemyMode.Equals(enemyMode.aggressive)) {
@@ -161,7 +161,7 @@ public class Enemy_AI : MonoBehaviour {
                 ref_enemyStatus = enemyStatus.chasing;
                 set_Enemy_Target(Singleton<Game_Controller>.Instance.ref_Scene_Controller.get_Player_hit_PT());
             }
-            if (Vector3.Distance(current_Target.position, transform.position) < attacking_Dist)
+            if (current_Target != null && Vector3.Distance(current_Target.position, transform.position) < attacking_Dist)
             {
                 // The attack state stops movement and after 4 s hands over to fake_Target; the
                 // fake attack hands over to chase_target_Again, so the two loop.
@@ -192,8 +192,8 @@ public class Enemy_AI : MonoBehaviour {
     }
 
     void Move_Towards_Target(){
-        // Uses current_Target before its null check below, so a null target throws here first.
-        Vector3 direction = current_Target.position - transform.position;
+        // A null target gives no direction, so the enemy stays put.
+        Vector3 direction = current_Target != null ? current_Target.position - transform.position : Vector3.zero;
         // Velocity is scaled by frame time, e.g. speed 5 at 60 fps moves about 0.083 units per
         // frame.
         Vector3 velocity = direction.normalized * speed * Time.deltaTime;
