@@ -243,8 +243,8 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 			}
 		} else if (ref_enemyMode.Equals (enemyMode.aggressive)) {
 			// stop_Update blocks the aggressive state machine while an Invoke timer owns the
-			// state.
-			if (stop_Update) {
+			// state; death ends it.
+			if (stop_Update || ref_enemyStatus.Equals (enemyStatus.death)) {
 				return;
 			}
 			if (ref_enemyStatus.Equals (enemyStatus.petroling) || ref_enemyStatus.Equals (enemyStatus.idle)) {

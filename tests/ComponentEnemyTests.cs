@@ -135,7 +135,7 @@ public class ComponentEnemyTests : ComponentTest
 	}
 
 	[Fact]
-	public void Enemy_AI_Human2_patrols_points_near_its_centre_and_its_fake_attack_runs_to_one()
+	public void Enemy_AI_Human2_patrols_points_near_its_centre_its_fake_attack_runs_to_one_and_once_dead_it_stops_shooting()
 	{
 		Enemy_AI_Human2 e = null;
 		Transform player = null, centre = null;
@@ -173,6 +173,11 @@ public class ComponentEnemyTests : ComponentTest
 		Assert.InRange(Flat(agent.destination, centre.position), 0f, 1f);
 		e.ref_gameObj_origin = new Vector3(10f, 50f, 10f); // no point near it lies on the ground
 		Until(() => e.ref_enemyStatus == Enemy_AI_Human2.enemyStatus.chasing);
+		Until(() => e.ref_enemyStatus == Enemy_AI_Human2.enemyStatus.attacking);
+		e.ApplyDamage(100);
+		muzzle.SetActive(false);
+		Wait(4.8f);
+		Assert.False(muzzle.activeSelf);
 	}
 
 	[Fact]
