@@ -192,6 +192,7 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 	 /// Runs 4 s after a fake attack and sends the enemy back to chasing the player.
 	 /// </summary>
 	 void chase_target_Again(){
+		CancelInvoke ("show_Muzzle");
 		is_Shooting = false;
 		if(ref_enemyStatus.Equals(enemyStatus.fake_attacking)){
 			can_Move = true;
@@ -268,8 +269,8 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 					ref_anim.Play ("ShotRifle1");
 					Debug.Log ("I am Firing");
 					next_pt = get_validPOS (ref_gameObj_origin,range_area);
-					// The muzzle shows every 0.7 s only while is_Shooting is true; this repeat is
-					// never cancelled here.
+					// The muzzle shows every 0.7 s only while is_Shooting is true; this repeat runs
+					// through the fake attack until chase_target_Again cancels it.
 					InvokeRepeating ("show_Muzzle", 0.0f, 0.7f);
 					Invoke ("fake_Target", 3);
 				} else if(ref_enemyStatus.Equals(enemyStatus.fake_chasing)) {
