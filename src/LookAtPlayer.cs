@@ -43,9 +43,12 @@ public class LookAtPlayer : MonoBehaviour {
 	}
 	public Transform ref_fakeDest;
 	public float destroyTime;
-	void OnTriggerExit()
+	void OnTriggerExit(Collider other)
 	{
-		Singleton<Game_Controller>.Instance.ref_UIHelpingHand.helpingHand.transform.gameObject. SetActive (false);
+		// Only the player leaving hides the hand, checked as on enter.
+		if (other.transform.gameObject.transform.root.gameObject.CompareTag ("Player")) {
+			Singleton<Game_Controller>.Instance.ref_UIHelpingHand.helpingHand.transform.gameObject. SetActive (false);
+		}
 	}
 	void Update () {
 		if (canRun) {
