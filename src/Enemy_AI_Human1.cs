@@ -459,7 +459,10 @@ public class Enemy_AI_Human1 : MonoBehaviour
     // based on the center and range [  given  in editor  ]
     bool   RandomPoint(Vector3 center, float range,out Vector3 result)
     {
-        for(int i = 0;i < hit_for_path;i ++)
+        // A partial or invalid path earns one more try while within hit_for_path, so the tries stay
+        // bounded and hit_for_path keeps its set number.
+        int tries = hit_for_path;
+        for(int i = 0;i < tries;i ++)
         {
             // This picks a point anywhere inside a sphere of radius range around center.
             // SamplePosition then snaps it to the NavMesh only if the mesh lies within 2 units.
@@ -492,7 +495,7 @@ public class Enemy_AI_Human1 : MonoBehaviour
 
                             if(i <= hit_for_path)
                             {
-                                hit_for_path ++;
+                                tries ++;
                             }
 
                             Debug.Log ("Partial");
@@ -503,7 +506,7 @@ public class Enemy_AI_Human1 : MonoBehaviour
 
                             if(i <= hit_for_path)
                             {
-                                hit_for_path ++;
+                                tries ++;
                             }
                             Debug.Log("Invalid");
 
