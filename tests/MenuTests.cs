@@ -171,8 +171,8 @@ public class MenuTests : MenuTest
 		PlayerPrefs.SetString("setlanguage", "French");
 		Menu();
 		Tap("Play");
-		Assert.Equal(new[] { Color.gray, Color.white, Color.white, Color.black, Color.black },
-			Enumerable.Range(1, 5).Select(n => At("Level" + n + "/Animal").GetComponent<Image>().color));
+		Color[] Colours() => Enumerable.Range(1, 5).Select(n => At("Level" + n + "/Animal").GetComponent<Image>().color).ToArray();
+		Assert.Equal(new[] { Color.gray, Color.white, Color.white, Color.black, Color.black }, Colours());
 		Assert.Equal(("Cerf", "animal_stag"), (TextOf("Animal_Name"), SpriteOf("Animal_Picture")));
 		Tap("Level3");
 		Assert.Equal(("Éléphant", "animal_elephant"), (TextOf("Animal_Name"), SpriteOf("Animal_Picture")));
@@ -181,8 +181,7 @@ public class MenuTests : MenuTest
 		Assert.Equal("Ours", TextOf("Animal_Name"));
 		Assert.False(Shown("Next"));
 		Tap("Mission2");
-		Assert.Equal(new[] { Color.gray, Color.white, Color.black, Color.black, Color.black },
-			Enumerable.Range(1, 5).Select(n => At("Level" + n + "/Animal").GetComponent<Image>().color));
+		Assert.Equal(new[] { Color.gray, Color.white, Color.black, Color.black, Color.black }, Colours());
 	}
 
 	[Fact]
