@@ -28,13 +28,14 @@ public abstract class GameTest : IDisposable
 		UnityEngine.Random.InitState(7);
 	}
 
-	/// <summary>Ends the game as quitting does: no object and no singleton instance is left; saved values stay.</summary>
+	/// <summary>Ends the game as quitting does: no object, no singleton instance and no loaded language is left; saved values stay.</summary>
 	protected static void Quit()
 	{
 		Host.Reset();
 		foreach (Type t in typeof(Game_Controller).Assembly.GetTypes().Where(t => !t.IsAbstract && t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>)))
 			t.BaseType.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		typeof(SingletonManager).GetField("_gameobject", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(SmartLocalization.LanguageManager).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 	}
 
 	/// <summary>Loads a scene as the game does and runs its first frame.</summary>
