@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 30: enemies on flat ground, with a scene controller holding one player hit point.</summary>
+/// <summary>Enemies on flat ground, with a scene controller holding one player hit point.</summary>
 public class ComponentEnemyTests : ComponentTest
 {
 	static Transform Player(float x, float z)

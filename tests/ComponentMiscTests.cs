@@ -5,7 +5,7 @@ using GooglePlayGames.Native;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 33 to 36: ExitButton, the inventory examples, the small scripts and the SDK pieces.</summary>
+/// <summary>ExitButton, the inventory examples, the small scripts and the SDK pieces.</summary>
 public class ComponentMiscTests : ComponentTest
 {
 	[Fact]

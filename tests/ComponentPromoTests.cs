@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 16: the promo download, against a local server that stands in for the promo host
+/// <summary>The promo download, against a local server that stands in for the promo host
 /// (WWW sends every address to UNITY_WWW_HOST).</summary>
 public class ComponentPromoTests : ComponentTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 31 and 32: camera controls, effects and the minimap parts.</summary>
+/// <summary>Camera controls, effects and the minimap parts.</summary>
 public class ComponentViewTests : ComponentTest
 {
 	static float Off(float a, float b) { return Mathf.Abs(((a - b) % 360f + 540f) % 360f - 180f); }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Engine rules the jobs rest on, through the game's own scenes.</summary>
+/// <summary>Engine rules the game rests on, through its own scenes.</summary>
 public class EngineRuleTests : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the level jobs rest on: waves, damage, health, medkits, the end of a level,
+/// <summary>The rules a level rests on: waves, damage, health, medkits, the end of a level,
 /// unlocking and the joystick's bands.</summary>
 public class LevelRuleTests : LevelTest
 {

@@ -41,7 +41,7 @@ public abstract class LevelTest : MenuTest
 public class LevelTests : LevelTest
 {
 	[Fact]
-	public void Job18_Skip_starts_the_selected_level_timer_waves_one_a_second_companion_voices_and_time_out_fails()
+	public void Skip_starts_the_selected_level_timer_waves_one_a_second_companion_voices_and_time_out_fails()
 	{
 		Start(2, 3);
 		Transform level = At("Mission_2/Level_3").transform;
@@ -70,7 +70,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job19_soldier_patrols_alerts_when_hurt_chases_shoots_relocates_and_dies_once()
+	public void Soldier_patrols_alerts_when_hurt_chases_shoots_relocates_and_dies_once()
 	{
 		Start();
 		TurnAway();
@@ -103,7 +103,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job20_fire_held_on_the_crosshair_shoots_the_enemy_and_the_bullets_text_counts_down()
+	public void Fire_held_on_the_crosshair_shoots_the_enemy_and_the_bullets_text_counts_down()
 	{
 		Start();
 		Assert.Equal("30/90", TextOf("Bullets_Text"));
@@ -118,7 +118,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job21_a_hit_lowers_the_bar_and_turns_it_yellow_and_a_medkit_heals_25_and_is_spent()
+	public void A_hit_lowers_the_bar_and_turns_it_yellow_and_a_medkit_heals_25_and_is_spent()
 	{
 		Start();
 		TurnAway();
@@ -134,7 +134,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job22_HUD_buttons_set_their_input_while_pressed_and_clear_it_on_release()
+	public void HUD_buttons_set_their_input_while_pressed_and_clear_it_on_release()
 	{
 		Start();
 		TurnAway();
@@ -159,7 +159,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job23_intro_pause_escape_fail_restart_and_home_and_the_status_controls()
+	public void Intro_pause_escape_fail_restart_and_home_and_the_status_controls()
 	{
 		Load("Mission1");
 		Wait(1.2f);
@@ -218,7 +218,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job24_from_the_menu_a_won_level_pays_its_reward_unlocks_the_next_freezes_and_Next_plays_it()
+	public void From_the_menu_a_won_level_pays_its_reward_unlocks_the_next_freezes_and_Next_plays_it()
 	{
 		Menu();
 		Tap("Play");
@@ -252,7 +252,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job25_joystick_walks_a_deep_push_sprints_with_the_third_person_gun_and_release_restores()
+	public void Joystick_walks_a_deep_push_sprints_with_the_third_person_gun_and_release_restores()
 	{
 		Start();
 		Do("stick 0 0.5");
@@ -273,7 +273,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job26_crosshair_turns_red_and_holds_fire_on_an_enemy_and_aim_assist_turns_the_view()
+	public void Crosshair_turns_red_and_holds_fire_on_an_enemy_and_aim_assist_turns_the_view()
 	{
 		Game.selected_Mission = 1;
 		Load("Mission1");
@@ -295,7 +295,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job27_in_the_hostage_trigger_the_helping_hand_fills_then_the_hostage_runs_off()
+	public void In_the_hostage_trigger_the_helping_hand_fills_then_the_hostage_runs_off()
 	{
 		Start();
 		Do("stick 0.5 -0.5");
@@ -325,7 +325,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job28_tutorial_is_skipped_at_start_black_screen_then_scripts_HUDs_and_intro_and_Skip_sounds()
+	public void Tutorial_is_skipped_at_start_black_screen_then_scripts_HUDs_and_intro_and_Skip_sounds()
 	{
 		Load("Mission1");
 		Assert.True(Shown("Black_Screen") && Shown("FPS Player") && !Shown("Tutorial_Panel"));
@@ -339,7 +339,7 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void Job29_heli_intro_types_the_story_then_the_player_runs_off_its_perch()
+	public void Heli_intro_types_the_story_then_the_player_runs_off_its_perch()
 	{
 		GameObject heli = new GameObject("Heli");
 		GameObject player = new GameObject("Player");

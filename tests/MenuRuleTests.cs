@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules the menu jobs rest on: unlock counts, purchases, history.</summary>
+/// <summary>The rules the menus rest on: unlock counts, purchases, history.</summary>
 public class MenuRuleTests : MenuTest
 {
 	[Fact]

@@ -52,7 +52,7 @@ public abstract class MenuTest : GameTest
 public class MenuTests : MenuTest
 {
 	[Fact]
-	public void Job2_main_menu_buttons_play_the_button_sound_then_open_their_screens_and_dialogs()
+	public void Main_menu_buttons_play_the_button_sound_then_open_their_screens_and_dialogs()
 	{
 		Menu();
 		Assert.Equal(0, PlayerPrefs.GetInt("removeAds", -1));
@@ -83,7 +83,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job3_one_screen_at_a_time_with_the_fake_world_and_Exit_on_the_main_menu_only_and_Escape_going_back()
+	public void One_screen_at_a_time_with_the_fake_world_and_Exit_on_the_main_menu_only_and_Escape_going_back()
 	{
 		Menu();
 		GameObject[] screens = Game.ref_UIScreens.ref_screens;
@@ -102,7 +102,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job4_top_bar_shows_saved_gold_and_gems_refreshes_on_change_and_ignores_taps_under_a_store_popup()
+	public void Top_bar_shows_saved_gold_and_gems_refreshes_on_change_and_ignores_taps_under_a_store_popup()
 	{
 		PlayerPrefs.SetInt("Gold", 250);
 		PlayerPrefs.SetInt("Gems", 7);
@@ -123,7 +123,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job5_locked_mission_is_bought_with_its_price_or_refused_without_the_gold()
+	public void Locked_mission_is_bought_with_its_price_or_refused_without_the_gold()
 	{
 		Menu();
 		Tap("Play");
@@ -143,7 +143,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job6_levels_past_the_saved_count_are_locked_a_tap_selects_and_highlights_and_Next_opens_the_store()
+	public void Levels_past_the_saved_count_are_locked_a_tap_selects_and_highlights_and_Next_opens_the_store()
 	{
 		PlayerPrefs.SetInt("Mission1Levels", 3);
 		Menu();
@@ -163,7 +163,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job7_level_animals_show_localized_name_and_picture_colours_by_lock_and_Next_only_when_unlocked()
+	public void Level_animals_show_localized_name_and_picture_colours_by_lock_and_Next_only_when_unlocked()
 	{
 		PlayerPrefs.SetInt("Mission1Levels", 3);
 		PlayerPrefs.SetInt("Mission2Levels", 2);
@@ -185,7 +185,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job8_store_opens_on_weapons_with_first_run_grants_tabs_switch_and_Continue_shows_the_loading_screen()
+	public void Store_opens_on_weapons_with_first_run_grants_tabs_switch_and_Continue_shows_the_loading_screen()
 	{
 		Menu();
 		Assert.Equal((1, 1, 1, 0), (PlayerPrefs.GetInt("Madikit"), PlayerPrefs.GetInt("Pistol"), PlayerPrefs.GetInt("Rifle"), PlayerPrefs.GetInt("Shotgun")));
@@ -205,7 +205,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job9_weapons_screen_buys_a_gun_id_with_the_gold_or_says_not_enough_cash()
+	public void Weapons_screen_buys_a_gun_id_with_the_gold_or_says_not_enough_cash()
 	{
 		Menu();
 		Tap("IAP");
@@ -221,7 +221,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job10_weapon_arrows_cycle_the_shown_weapon_wrapping_both_ways()
+	public void Weapon_arrows_cycle_the_shown_weapon_wrapping_both_ways()
 	{
 		Menu();
 		Tap("Store");
@@ -236,7 +236,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job11_settings_toggle_and_save_sound_and_music_and_reload_the_saved_sensitivity()
+	public void Settings_toggle_and_save_sound_and_music_and_reload_the_saved_sensitivity()
 	{
 		PlayerPrefs.SetInt("MusicValue", 1);
 		Menu();
@@ -261,7 +261,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job12_device_language_is_the_default_a_tapped_language_is_saved_redraws_every_label_and_survives_a_restart()
+	public void Device_language_is_the_default_a_tapped_language_is_saved_redraws_every_label_and_survives_a_restart()
 	{
 		Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", "French");
 		try
@@ -291,7 +291,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job13_exit_dialog_shows_the_promo_games_NO_closes_it_a_promo_opens_the_store_and_YES_quits()
+	public void Exit_dialog_shows_the_promo_games_NO_closes_it_a_promo_opens_the_store_and_YES_quits()
 	{
 		Menu();
 		Host.Printed.Clear();
@@ -309,7 +309,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job14_free_coins_adds_100_gold_on_each_opening_and_BACK_brings_the_fake_world_back()
+	public void Free_coins_adds_100_gold_on_each_opening_and_BACK_brings_the_fake_world_back()
 	{
 		Menu();
 		Tap("FreeCoins");
@@ -322,7 +322,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job15_loading_screen_waits_2s_then_shows_the_progress_and_loads_the_chosen_mission()
+	public void Loading_screen_waits_2s_then_shows_the_progress_and_loads_the_chosen_mission()
 	{
 		PlayerPrefs.SetInt("UnlockedMissions", 2);
 		PlayerPrefs.SetString("setlanguage", "French");
@@ -344,7 +344,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void Job17_sounds_play_on_their_sources_cycle_their_lists_and_only_one_shots_play_with_sound_off()
+	public void Sounds_play_on_their_sources_cycle_their_lists_and_only_one_shots_play_with_sound_off()
 	{
 		Menu();
 		Sound_Controller s = Game.ref_soundController;
