@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class V : MonoBehaviour {
+public class Over_Ride : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {

@@ -64,14 +64,14 @@ public class ComponentMiscTests : ComponentTest
 	}
 
 	[Fact]
-	public void FruitSalad_V_and_Damage_Test_log_WeaponsHandler_registers_and_EventManager_reaches_its_listener()
+	public void FruitSalad_Over_Ride_and_Damage_Test_log_WeaponsHandler_registers_and_EventManager_reaches_its_listener()
 	{
 		Damage_Test dummy = null;
 		WeaponsHandler weapons = null;
 		Host.Build(() =>
 		{
 			Make<FruitSalad>("Salad");
-			Make<V>("V");
+			Make<Over_Ride>("Over_Ride");
 			dummy = Make<Damage_Test>("Dummy");
 			weapons = Make<WeaponsHandler>("Weapons");
 		});
