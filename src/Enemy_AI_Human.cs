@@ -572,7 +572,7 @@ public class Enemy_AI_Human : MonoBehaviour
             // from ref_origin in any direction, height included. SamplePosition then snaps it to
             // the NavMesh within 1 unit.
             Vector3 vector = range * Random.insideUnitSphere + ref_origin;
-            if (NavMesh.SamplePosition(vector, out hit, 1f, -1) && ref_agent.CalculatePath(hit.position, path))
+            if (NavMesh.SamplePosition(vector, out hit, 1f, NavMesh.AllAreas) && ref_agent.CalculatePath(hit.position, path))
             {
                 switch (path.status)
                 {

@@ -220,7 +220,7 @@ public class Enemy_Behaviour : MonoBehaviour {
 		isCombatStart = true;
 		print ("NOOFCA");
 		ref_nav.SetDestination (get_petrolingDest());	// Select Destination
-		start_Navemesh (4);				// Going to Destination with speed
+		start_Navemesh (chasingSpeed);				// Going to Destination with speed
 		ref_anim.SetTrigger ("canRun");				// Play Run Anim
 		enemy_status = EnemyStatus.run;				// Set Enemy as Run
 

@@ -149,10 +149,10 @@ public class Level_SelectionUI : MonoBehaviour
         {
             case "Next":
 
-                // The main menu flag is set before switching to screen 3, so that screen can see
-                // play was pressed.
+                // The main menu flag is set before switching to the store screen, so that screen can
+                // see play was pressed.
                 Singleton<Game_Controller>.Instance.ref_MainMenuUI.isplaypressed = true;
-                ActionHandler.setUIScreen(3);
+                ActionHandler.setUIScreen((int)UIScreenSpot.Store);
                 break;
         }
     }
