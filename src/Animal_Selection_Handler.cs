@@ -45,8 +45,7 @@ public class Animal_Selection_Handler : MonoBehaviour
     int getAvailableLevels(int selectedMission)
     {
        // Defaults to 1 when nothing is saved, so the first level counts as unlocked.
-       int availableLevels= PlayerPrefs.GetInt("Mission" + selectedMission + "Levels",1);
-	   return availableLevels;
+       return PlayerPrefs.GetInt("Mission" + selectedMission + "Levels",1);
     }
 
     void Start()

@@ -68,11 +68,7 @@ public class Constants : MonoBehaviour {
 	public bool _Get_Sound_Status()
 	{
 		   // Stored 0 means sound on, so a first run starts with sound on.
-		   bool status1 = (PlayerPrefs.GetInt("SoundValue", 0) == 0) ? true : false;
-
-           bool Status = status1;
-		
-		return status1;
+		return (PlayerPrefs.GetInt("SoundValue", 0) == 0) ? true : false;
 	}
 
 
@@ -108,8 +104,7 @@ public class Constants : MonoBehaviour {
 	public bool _Get_Music_Status()
 	{
 		// Stored 0 means on, so music defaults to on.
-		bool Status = (PlayerPrefs.GetInt("MusicValue", 0) == 0) ? true : false;
-		return Status;
+		return (PlayerPrefs.GetInt("MusicValue", 0) == 0) ? true : false;
 	}
 
 

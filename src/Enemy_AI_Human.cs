@@ -344,7 +344,7 @@ public class Enemy_AI_Human : MonoBehaviour
                 if (stop_count <= 0f)
                 {
                     // Resets the wait timer for the next patrol stop.
-                    stop_count = stop_count = default_stop_count;
+                    stop_count = default_stop_count;
                     can_Move = true;
                     ref_enemyStatus = enemyStatus.petroling;
                     ref_anim.Play(WalkCarryRifle1);

@@ -234,7 +234,7 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 				stop_count -= Time.deltaTime;
 				ref_anim.Play ("Idle1");
 				if (stop_count <= 0) {
-					stop_count = stop_count = default_stop_count;
+					stop_count = default_stop_count;
 					can_Move = true;
 					ref_enemyStatus = enemyStatus.petroling;
 					ref_anim.Play ("WalkCarryRifle1");

@@ -15,7 +15,7 @@ public class Heli_Intro : MonoBehaviour
     private void Start()
     {
         // Copies the source text once, before typing starts.
-        this.story = this.ref_copyFrom_txt.text.ToString();
+        this.story = this.ref_copyFrom_txt.text;
         base.StartCoroutine("PlayText");
     }
 

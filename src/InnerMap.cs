@@ -23,9 +23,8 @@ public class InnerMap : MonoBehaviour {
 	public float getMapRadius() {
 		UnityEngine.Vector3[] Corners = new UnityEngine.Vector3[4];
 		InnerMapRect.GetLocalCorners(Corners);
-        float radius = (Mathf.Abs(Corners[0].x) < Mathf.Abs(Corners[0].y)) ? 
+        return (Mathf.Abs(Corners[0].x) < Mathf.Abs(Corners[0].y)) ? 
             Mathf.Abs(Corners[0].x) : Mathf.Abs(Corners[0].y); 
-        return radius;
     }
 
 }

@@ -98,10 +98,7 @@ public class Level_SelectionUI : MonoBehaviour
 
     int getAvailableLevels(int selectedMission)
     {
-        int Av_Levels;
-        Av_Levels = PlayerPrefs.GetInt("Mission" + selectedMission + "Levels", 1);
-
-        return (Av_Levels);
+        return PlayerPrefs.GetInt("Mission" + selectedMission + "Levels", 1);
     }
 
     public void ButtonClicked(int levelNO)

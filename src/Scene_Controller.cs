@@ -133,7 +133,7 @@ public class Scene_Controller : MonoBehaviour {
 		
 		// Delay is 5 to 8 seconds and repeat interval 8 to 11, since the int Random.Range excludes
 		// its upper bound.
-		InvokeRepeating("play_randomVoice_Overs", (float)Random.Range(5,9), (float)Random.Range(8,12));
+		InvokeRepeating("play_randomVoice_Overs", Random.Range(5,9), Random.Range(8,12));
 		
 		
 	}
@@ -291,7 +291,7 @@ public class Scene_Controller : MonoBehaviour {
 			// Index 0 is the root itself, which is why the spawn index starts and wraps to 1.
 			Transform[] ref_objects =	ref_currentLevelMeta.ref_desire_Level.ref_POS_Root.transform.GetComponentsInChildren<Transform>();
 			Debug.Log("ref_objects length is  "+ref_objects.Length);
-			GameObject ref_obj =(GameObject)Instantiate( ref_enemies_List[0] , ref_objects[enmey_Pos_Index].position , Quaternion.identity);
+			Instantiate( ref_enemies_List[0] , ref_objects[enmey_Pos_Index].position , Quaternion.identity);
 
 			// Cycles through spawn points; with 3 children the sequence is 1, 2, 3, 1.
 			enmey_Pos_Index ++;

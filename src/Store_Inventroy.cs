@@ -125,7 +125,7 @@ public class Store_Inventroy : MonoBehaviour
 
         // Adds quantity to the category's counter key, e.g. key "Armor" holding 2 plus quantity 3
         // stores 5.
-        PlayerPrefs.SetInt(string.Empty + key, PlayerPrefs.GetInt(string.Empty + key, 0) + quantity);
+        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + quantity);
         UpdateUI();
     }
 
@@ -264,7 +264,6 @@ public class Store_Inventroy : MonoBehaviour
 
     public void Set_WeaponsList(int c_Index)
     {
-        int index = 0;
         PlayerPrefs.SetInt("Weapon_Sub_Item" + c_Index, 1);
     }
     public bool Is_Weapons_Already_Purchased(int c_Index)

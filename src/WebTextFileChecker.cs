@@ -115,15 +115,13 @@ public class WebTextFileChecker : MonoBehaviour {
     /// </summary>
     public string get_gameImage_Url(int lucky_game)
     {
-        string g_url = "http://www.promo-host.example//gamelinks/game" + lucky_game + "/gameimage.jpg";
-        return g_url;
+        return "http://www.promo-host.example//gamelinks/game" + lucky_game + "/gameimage.jpg";
 
     }
 
     public string get_gameLink_Url(int lucky_game)
     {
-        string g_url = "http://www.promo-host.example//gamelinks/game" + lucky_game + "/gameurl.txt";
-        return g_url;
+        return "http://www.promo-host.example//gamelinks/game" + lucky_game + "/gameurl.txt";
 
     }
 
@@ -138,10 +136,9 @@ public class WebTextFileChecker : MonoBehaviour {
         }
         else
         {  // Otherwise, we have a string to use
-            string count_txt = w.text;
             // int.Parse throws on text that is not a plain integer, which ends this coroutine
             // before a game is picked.
-            total_games_Links = int.Parse(count_txt);
+            total_games_Links = int.Parse(w.text);
                 
             Debug.Log("Found Game Count weldenia ... ==>" + w.text + "<==");
             Debug.Log("weldenia Total Available Games " + total_games_Links);

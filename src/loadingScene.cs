@@ -60,11 +60,11 @@ public class loadingScene : MonoBehaviour {
 
     void startnextScene() {
         if (isGamePlay) {
-            ref_Loading_Sync = SceneManager.LoadSceneAsync("" + next_Scene);
+            ref_Loading_Sync = SceneManager.LoadSceneAsync(next_Scene);
         }
         else {
             // selected_Mission counts from 1, so mission 1 loads ref_sceneList[0].
-            ref_Loading_Sync = SceneManager.LoadSceneAsync("" + ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission - 1]);
+            ref_Loading_Sync = SceneManager.LoadSceneAsync(ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission - 1]);
         }
         canLoad = true;
     }
