@@ -124,10 +124,9 @@ public class LevelMeta : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Despite its name this maps the variation, not the environment type; none leaves the index at
-	/// its previous value.
+	/// Maps the variation; none leaves the index at its previous value.
 	/// </summary>
-	void get_selected_EnvironmentIndex()
+	void get_selected_Variation_Env_Index()
 	{
 	if(ref_Selected_Variation.Equals(environment_Variation.snowy))
 	 {
@@ -149,9 +148,9 @@ public class LevelMeta : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Despite its name this maps the environment type; none leaves the index unchanged.
+	/// Maps the environment type; none leaves the index unchanged.
 	/// </summary>
-	void get_selected_Variation_Env_Index()
+	void get_selected_EnvironmentIndex()
 	{
 	if(ref_Selected_Environment.Equals(environment_Type.land))
 	{
