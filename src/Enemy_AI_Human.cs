@@ -193,14 +193,14 @@ public class Enemy_AI_Human : MonoBehaviour
             return;
         }
 
-        // num is 0–9, so each muzzle tick takes the player branch about half the time, and only if
-        // the player is within player_damage_Dist.
-        int num = Random.Range(0, 10);
+        // rand_hit is 0–9, so each muzzle tick takes the player branch about half the time, and
+        // only if the player is within player_damage_Dist.
+        int rand_hit = Random.Range(0, 10);
         if (is_Shooting)
         {
             GetComponent<AudioSource>().PlayOneShot(ref_audios[0]);
             ref_muzzle.SetActive(true);
-            if (can_damage && num % 2 == 0)
+            if (can_damage && rand_hit % 2 == 0)
             {
                 focus_companion_solider = false;
                 // Damage per hit is 6 up to level 4, 8 for levels 5–11 and 9 from level 12.
@@ -539,8 +539,8 @@ public class Enemy_AI_Human : MonoBehaviour
             }
 
             Singleton<Game_Controller>.Instance.ref_Scene_Controller.enemie_Died();
-            int num = Random.Range(0, 10);
-            if (num % 2 == 0)
+            int rand_death = Random.Range(0, 10);
+            if (rand_death % 2 == 0)
             {
                 ref_anim.Play(Death1);
             }
@@ -571,8 +571,8 @@ public class Enemy_AI_Human : MonoBehaviour
             // insideUnitSphere scaled by range, so with range 10 the sample lies up to 10 units
             // from ref_origin in any direction, height included. SamplePosition then snaps it to
             // the NavMesh within 1 unit.
-            Vector3 vector = range * Random.insideUnitSphere + ref_origin;
-            if (NavMesh.SamplePosition(vector, out hit, 1f, NavMesh.AllAreas) && ref_agent.CalculatePath(hit.position, path))
+            Vector3 randomPoint = range * Random.insideUnitSphere + ref_origin;
+            if (NavMesh.SamplePosition(randomPoint, out hit, 1f, NavMesh.AllAreas) && ref_agent.CalculatePath(hit.position, path))
             {
                 switch (path.status)
                 {

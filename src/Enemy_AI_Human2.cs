@@ -360,9 +360,9 @@ public class Enemy_AI_Human2 : MonoBehaviour {
 			have_Path = false;
 		}
 		for (int i = 0; i < hit_for_path && !have_Path; i++) {
-			Vector3 randomDirection = ref_origin + Random.insideUnitSphere * 1f;
+			Vector3 randomPoint = ref_origin + Random.insideUnitSphere * 1f;
 			NavMeshHit hit;
-			if (NavMesh.SamplePosition (randomDirection, out hit, range, NavMesh.AllAreas)) {
+			if (NavMesh.SamplePosition (randomPoint, out hit, range, NavMesh.AllAreas)) {
 				if (ref_agent.CalculatePath (hit.position, path)) {
 					switch (path.status) {
 					case NavMeshPathStatus.PathComplete:

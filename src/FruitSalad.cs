@@ -5,9 +5,9 @@ public class FruitSalad : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Child _parent = new Child ();
+		Child _child = new Child ();
 		// Logs the parent message first, then the child one, because of base.fruit().
-		_parent.fruit ();
+		_child.fruit ();
 
 }
 	

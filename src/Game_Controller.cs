@@ -73,17 +73,17 @@ public class Game_Controller : Singleton<Game_Controller>
 
 	void unlockNextMission()
 	{
-		int selected_mission = PlayerPrefs.GetInt ("UnlockedMissions",1);
+		int unlocked_Missions = PlayerPrefs.GetInt ("UnlockedMissions",1);
 		
 		// unlock next mission
-		selected_mission = selected_mission + 1;
+		unlocked_Missions = unlocked_Missions + 1;
 		
 		// Capped at the number of missions shown in the selection UI.
-		if (selected_mission >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)
+		if (unlocked_Missions >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)
 		{
-			selected_mission = Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length;
+			unlocked_Missions = Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length;
 		}
-		PlayerPrefs.SetInt ("UnlockedMissions",selected_mission);
+		PlayerPrefs.SetInt ("UnlockedMissions",unlocked_Missions);
 	}
 
 	public void unlockMissionNO(int index)
@@ -93,17 +93,17 @@ public class Game_Controller : Singleton<Game_Controller>
 
 	public void unlock_Level_Via_video()
 	{
-		int selected_level = PlayerPrefs.GetInt ("Mission" + selected_Mission + "Levels",1);
+		int unlocked_Levels = PlayerPrefs.GetInt ("Mission" + selected_Mission + "Levels",1);
 		
 		// unlock next level
-		selected_level = selected_level + 1;
+		unlocked_Levels = unlocked_Levels + 1;
 		
 		// Hard cap of 20 levels, independent of totalLevels.
-		if (selected_level >= 20) {
+		if (unlocked_Levels >= 20) {
 			
-			selected_level = 20;
+			unlocked_Levels = 20;
 		}
-		PlayerPrefs.SetInt ("Mission" + selected_Mission + "Levels", selected_level);
+		PlayerPrefs.SetInt ("Mission" + selected_Mission + "Levels", unlocked_Levels);
 	}
 	public void unlockNextLevel()
 	{

@@ -49,7 +49,7 @@ public class Language_Handler : MonoBehaviour
         check_Selected_Language();
         
     }
-    int mydefaulat;
+    int update_Count;
     /// <summary>
     /// Lang_index indexes ref_languages before the switch, so it must be in range there. The
     /// default branch only affects the language code and the saved name.
@@ -114,7 +114,7 @@ public class Language_Handler : MonoBehaviour
         // refreshes.
         UI_Theme.ref_updateAllText();
 
-        Debug.Log("language updated " + mydefaulat++ + " set language index is " + Lang_index);
+        Debug.Log("language updated " + update_Count++ + " set language index is " + Lang_index);
 
     }
 

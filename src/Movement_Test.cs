@@ -55,34 +55,34 @@ public class Movement_Test : MonoBehaviour {
     /// </summary>
     Transform get_FakePOS()
     {
-        Transform random_Ref = ref_Fake_Targets_POS[fak_Index];
+        Transform ref_Target = ref_Fake_Targets_POS[fak_Index];
         fak_Index++;
         if (fak_Index >= ref_Fake_Targets_POS.Length)
         {
             fak_Index = 1;
         }
-        return random_Ref;
+        return ref_Target;
     }
     Transform get_PetrolingPOS()
     {
-        Transform random_Ref = ref_Petroling_POS[pet_Index];
+        Transform ref_Target = ref_Petroling_POS[pet_Index];
         pet_Index++;
         if (pet_Index >= ref_Petroling_POS.Length)
         {
             pet_Index = 1;
         }
-        return random_Ref;
+        return ref_Target;
     }
 
     Transform get_HidingPOS()
     {
-        Transform random_Ref = ref_Hiding_POS[hid_Index];
+        Transform ref_Target = ref_Hiding_POS[hid_Index];
         hid_Index++;
         if (hid_Index >= ref_Hiding_POS.Length)
         {
             hid_Index = 1;
         }
-        return random_Ref;
+        return ref_Target;
     }
 
     bool is_Alert;

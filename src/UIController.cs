@@ -42,7 +42,7 @@ public class UIController : MonoBehaviour
 
     [HideInInspector]
     public bool canFire;
-    float fireRate;
+    float last_Fire_Time;
     bool can_Click = true;
     bool can_call_Status = true;
 
@@ -92,11 +92,10 @@ public class UIController : MonoBehaviour
     public Text Remaining_Time;
     void Update()
     {
-        // fireRate holds the time of the last FireG call, so while fire is held FireG runs at most
-        // once every 0.27 seconds.
+        // While fire is held, FireG runs at most once every 0.27 seconds.
         if (canFire)
         {
-            if (Time.time - fireRate > 0.27f)
+            if (Time.time - last_Fire_Time > 0.27f)
                 FireG();
         }
         if (Input.GetKeyDown(KeyCode.Escape))
@@ -459,7 +458,7 @@ public class UIController : MonoBehaviour
 
 	public void FireG(){
 		
-		fireRate = Time.time;
+		last_Fire_Time = Time.time;
 		
 	}
 	

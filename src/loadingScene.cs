@@ -23,38 +23,38 @@ public class loadingScene : MonoBehaviour {
 
     void Start() {
         // An unset or unlisted language keeps index 0, the English background.
-        int ii = 0;
+        int bg_Index = 0;
         // startnextScene runs after a fixed 2 second delay. Until then canLoad stays false, so
         // Update leaves the bar and the percentage text untouched.
         Invoke("startnextScene", 2.0f);
         if (ref_selectSceneType.Equals(SceneType.mainUI)) {
             switch (PlayerPrefs.GetString("setlanguage")) {
                 case "English":
-                ii = 0;
+                bg_Index = 0;
                 break;
                 case "Chinese":
-                ii = 1;
+                bg_Index = 1;
                 break;
                 case "Dutch":
-                ii = 2;
+                bg_Index = 2;
                 break;
                 case "Japanese":
-                ii = 3;
+                bg_Index = 3;
                 break;
                 case "Portuguese":
-                ii = 4;
+                bg_Index = 4;
                 break;
                 case "French":
-                ii = 5;
+                bg_Index = 5;
                 break;
                 case "Arabic":
-                ii = 6;
+                bg_Index = 6;
                 break;
                 default:
                 break;
             }
             // Bg_Sprites needs at least seven sprites, in the same order as the cases above.
-            BG_Image.sprite = Bg_Sprites[ii];
+            BG_Image.sprite = Bg_Sprites[bg_Index];
         }
     }
 
